@@ -93,7 +93,7 @@ public static class Scenes
         var ui = At(Engine.Prefab("UIManager"), 0f, 0f, "UIManager");
         ui.AddComponent<UIManager>().nutCount = Text("0 / 0", 1f);
         var goal = Box(At(new GameObject("Goal"), 46f, -0.2f), 1f, 2f, true).gameObject.AddComponent<GoalController>();
-        goal.nuts = GameObject.Instantiate(ui, Vector3.zero, Quaternion.identity).GetComponent<UIManager>();
+        goal.nuts = GameObject.Instantiate(ui, Vector2.zero, Quaternion.identity).GetComponent<UIManager>();
         goal.timer = Text("0:00.00", 1f);
         goal.timer.gameObject.AddComponent<TimeController>();
         goal.fade = new GameObject("Fade").AddComponent<SpriteRenderer>();

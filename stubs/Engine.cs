@@ -10,13 +10,11 @@ namespace UnityEngine
     {
         public static System.Action<string> build;
         public static bool quit;
-        private static List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
+        private static List<(MonoBehaviour owner, IEnumerator routine, double at)> routines = new();
 
         public static GameObject Prefab(string name)
         {
-            var prefab = new GameObject(name);
-            prefab.prefab = true;
-            return prefab;
+            return new GameObject(name) { prefab = true };
         }
 
         public static void Frame()
@@ -99,9 +97,9 @@ namespace UnityEngine
 
     public static class Input
     {
-        public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
-        public static HashSet<string> buttons = new HashSet<string>();
-        public static Dictionary<string, float> axes = new Dictionary<string, float>();
+        public static HashSet<KeyCode> keys = new();
+        public static HashSet<string> buttons = new();
+        public static Dictionary<string, float> axes = new();
 
         public static bool GetKeyDown(KeyCode key)
         {

@@ -90,8 +90,8 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static List<GameObject> all = new List<GameObject>();
-        internal List<Component> components = new List<Component>();
+        internal static List<GameObject> all = new();
+        internal List<Component> components = new();
         internal bool prefab;
         public string tag = "Untagged";
         public int layer;
@@ -197,7 +197,7 @@ namespace UnityEngine
         private Vector3 Scaled(Vector3 v, bool inverse)
         {
             var s = parent.localScale;
-            return inverse ? new Vector3(v.x / s.x, v.y / s.y, v.z / s.z) : new Vector3(v.x * s.x, v.y * s.y, v.z * s.z);
+            return inverse ? new Vector3(v.x / s.x, v.y / s.y) : new Vector3(v.x * s.x, v.y * s.y);
         }
     }
 

@@ -45,7 +45,7 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        internal static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+        internal static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new();
 
         public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
         {
@@ -54,7 +54,8 @@ namespace UnityEngine
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
-            return new RaycastHit2D { collider = Boxes(layerMask).FirstOrDefault(c => Hits(c, origin, direction, distance)) };
+            var ray = Enumerable.Range(0, 101).Select(i => (Vector2)((Vector3)origin + i * distance / 100f * (Vector3)direction));
+            return new RaycastHit2D { collider = Boxes(layerMask).FirstOrDefault(c => ray.Any(p => Distance(p, c) == 0f)) };
         }
 
         internal static void Step()
@@ -68,18 +69,8 @@ namespace UnityEngine
                 Move(rb);
             }
             var boxes = Boxes(-1);
-            var now = new HashSet<(BoxCollider2D, BoxCollider2D)>();
-            for (int i = 0; i < boxes.Count; i++)
-            {
-                for (int j = i + 1; j < boxes.Count; j++)
-                {
-                    BoxCollider2D a = boxes[i], b = boxes[j];
-                    if (a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger) && (a.GetComponent<Rigidbody2D>() || b.GetComponent<Rigidbody2D>()) && a.Overlaps(b))
-                    {
-                        now.Add((a, b));
-                    }
-                }
-            }
+            var now = boxes.SelectMany((a, i) => boxes.Skip(i + 1).Where(b => a.gameObject != b.gameObject && (a.isTrigger || b.isTrigger)
+                && (a.GetComponent<Rigidbody2D>() || b.GetComponent<Rigidbody2D>()) && a.Overlaps(b)).Select(b => (a, b))).ToHashSet();
             foreach (var (a, b) in now.Except(touching).ToList())
             {
                 Tell("OnTriggerEnter2D", a, b);
@@ -105,10 +96,11 @@ namespace UnityEngine
                 {
                     var push = new Vector3(Push(box, other, 0), Push(box, other, 1));
                     int axis = System.Math.Abs(push.x) < System.Math.Abs(push.y) ? 0 : 1;
-                    Shift(rb.transform, axis, push[axis]);
-                    Vector3 velocity = rb.velocity;
-                    velocity[axis] = 0f;
-                    rb.velocity = velocity;
+                    Vector3 p = rb.transform.position, v = rb.velocity;
+                    p[axis] += push[axis];
+                    v[axis] = 0f;
+                    rb.transform.position = p;
+                    rb.velocity = v;
                 }
             }
         }
@@ -117,13 +109,6 @@ namespace UnityEngine
         {
             float up = other.Max()[axis] - box.Min()[axis], down = other.Min()[axis] - box.Max()[axis];
             return up < -down ? up : down;
-        }
-
-        private static void Shift(Transform t, int axis, float d)
-        {
-            var p = t.position;
-            p[axis] += d;
-            t.position = p;
         }
 
         private static void Tell(string message, BoxCollider2D a, BoxCollider2D b)
@@ -143,18 +128,6 @@ namespace UnityEngine
             float dx = System.Math.Max(System.Math.Max(a.x - p.x, p.x - b.x), 0f);
             float dy = System.Math.Max(System.Math.Max(a.y - p.y, p.y - b.y), 0f);
             return (float)System.Math.Sqrt(dx * dx + dy * dy);
-        }
-
-        private static bool Hits(BoxCollider2D c, Vector3 o, Vector3 d, float distance)
-        {
-            float near = 0f, far = distance;
-            for (int i = 0; i < 2; i++)
-            {
-                float t1 = (c.Min()[i] - o[i]) / d[i], t2 = (c.Max()[i] - o[i]) / d[i];
-                near = System.Math.Max(near, System.Math.Min(t1, t2));
-                far = System.Math.Min(far, System.Math.Max(t1, t2));
-            }
-            return near <= far;
         }
     }
 }

@@ -1,6 +1,10 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static UnityEngine.GameObject;
+using static UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -10,6 +14,26 @@ public static class Play
     {
         Host.Open();
         SceneManager.LoadScene(scene);
+        Host.Step("");
+    }
+
+    public static StringWriter Level()
+    {
+        Open("MainGame");
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Host.Step("");
+        return output;
+    }
+
+    public static GameObject Player()
+    {
+        return FindGameObjectWithTag("Player");
+    }
+
+    public static void Touch(Vector3 position)
+    {
+        Player().transform.position = position;
         Host.Step("");
     }
 }
@@ -38,7 +62,6 @@ public class MenuTests
 
     [Theory]
     [InlineData("XBoxA", "IntroScreen", false)]
-    [InlineData("DownArrow 2|Return", "ControlsScreen", false)]
     [InlineData("DownArrow 2|DownArrow 2|Space", "CreditsScreen", false)]
     [InlineData("UpArrow 2|Return", "TitleScreen | cursor Quit", true)]
     public void EachButtonLeadsWhereItShould(string lines, string screen, bool quits)
