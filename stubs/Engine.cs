@@ -67,7 +67,7 @@ namespace UnityEngine
 
         private static List<MonoBehaviour> Behaviours()
         {
-            return GameObject.Loaded().SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            return Object.FindObjectsOfType<MonoBehaviour>().ToList();
         }
     }
 

@@ -60,7 +60,7 @@ namespace UnityEngine
 
         internal static void Step()
         {
-            foreach (var rb in GameObject.Loaded().SelectMany(o => o.components).OfType<Rigidbody2D>().ToList())
+            foreach (var rb in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 if (!rb.isKinematic)
                 {
@@ -89,8 +89,9 @@ namespace UnityEngine
             {
                 return;
             }
-            var own = Boxes(-1).Where(c => c.gameObject == rb.gameObject && !c.isTrigger).ToList();
-            foreach (var other in Boxes(-1).Where(c => c.gameObject != rb.gameObject && !c.isTrigger))
+            var solids = Boxes(-1).Where(c => !c.isTrigger).ToList();
+            var own = solids.Where(c => c.gameObject == rb.gameObject).ToList();
+            foreach (var other in solids.Except(own))
             {
                 foreach (var box in own.Where(c => c.Overlaps(other)))
                 {
@@ -119,7 +120,7 @@ namespace UnityEngine
 
         private static List<BoxCollider2D> Boxes(int layerMask)
         {
-            return GameObject.Loaded().Where(o => (layerMask & 1 << o.layer) != 0).SelectMany(o => o.components).OfType<BoxCollider2D>().ToList();
+            return Object.FindObjectsOfType<BoxCollider2D>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0).ToList();
         }
 
         private static float Distance(Vector2 p, BoxCollider2D c)
