@@ -92,6 +92,7 @@ public class HazardTests
     {
         Play.Level();
         var squirrel = FindObjectOfType<SquirrelController>();
+        Assert.True(squirrel.isFacingRight);
         var xs = new List<float>();
         for (int i = 0; i < 600; i++)
         {

@@ -21,11 +21,11 @@ public class SquirrelController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ray = Physics2D.Raycast(groundCheck.position, -transform.up, 1f, groundLayers);
     }
 
     private void FixedUpdate()
     {
+        ray = Physics2D.Raycast(groundCheck.position, -transform.up, 1f, groundLayers);
         if (ray.collider)
         {
             if (isFacingRight)
